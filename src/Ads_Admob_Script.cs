@@ -308,9 +308,6 @@ public class Ads_Admob_Script : MonoBehaviour
 
     public void HandleRewardBasedVideoStarted(object sender, System.EventArgs args)
     {
-        // The reward is given as soon as playback starts, and giveRewardToUser is called again
-        // when OnAdRewarded fires, so a single view can grant the reward twice.
-        DMAD.Instance.giveRewardToUser();
     }
 
     public void HandleRewardBasedVideoClosed(object sender, System.EventArgs args)

@@ -278,7 +278,7 @@ public class DMAD : MonoBehaviour
        
         // Waterfall order: IronSource, Unity, Applovin, Chartboost, Facebook, Admob. A missing
         // remote key counts as enabled. Because of &&, a disabled network's Show is never called.
-        // The first network that returns true wins. If none does, nothing is shown or logged.
+        // The first network that returns true wins. If none does, the no video message shows.
         if (RemoteSettings.GetBool("IronSource", true) && Iron_Source.ShowRewardBasedVideo())
         {
             LogEvent("ironsource_rew");
@@ -302,6 +302,10 @@ public class DMAD : MonoBehaviour
         else if (RemoteSettings.GetBool("Admob", true) && Admob_Ads.ShowRewardBasedVideo())
         {
             LogEvent("admob_rew");
+        }
+        else
+        {
+            noVideoAvailable();
         }
 
     }
@@ -418,6 +422,7 @@ public class DMAD : MonoBehaviour
 
         // Reset so the next rewarded video defaults to the menu path.
         GameManager.Instance.isFromGamePlay = false;
+        GameManager.Instance.isGemsRew = false;
         isRV_Loaded = false;
     }
 

@@ -36,8 +36,8 @@ public class Rotate360 : MonoBehaviour {
     }
 
     /// <summary>
-    /// count makes this start only once, so repeated calls do not stack tweens; StopRotation does
-    /// not reset it.
+    /// count makes this start only once, so repeated calls do not stack tweens; StopRotation
+    /// resets it.
     /// </summary>
     public void StartRotation()
     {
@@ -54,6 +54,7 @@ public class Rotate360 : MonoBehaviour {
     public void StopRotation()
     {
         iTween.Stop(this.gameObject, "RotateBy");
+        count = 0;
         // Snaps back to zero rotation so a later start begins from rest.
         this.gameObject.transform.localRotation = Quaternion.Euler(0, 0, 0);
     }

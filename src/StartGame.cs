@@ -145,6 +145,8 @@ public class StartGame : MonoBehaviour
             float yPos = Random.Range(Bounds[2].transform.position.y, Bounds[3].transform.position.y);
             GameObject go = Instantiate(Enemy, new Vector3(xPos, yPos, 0), Quaternion.identity) as GameObject;
             go.name = "Enemy";
+            go.transform.SetParent(Penemy.transform);
+            go.transform.localScale = new Vector3(1, 1, 1);
             if (GameManager.Instance.isTeam)
             {
                 if (i < 4)
@@ -158,8 +160,6 @@ public class StartGame : MonoBehaviour
                     {
                         go.transform.GetChild(1).transform.GetChild(j).GetComponent<Image>().sprite = PlayerSprite[Team1ID];
                     }
-                    // This enlargement is undone when localScale is reset to 1 after parenting
-                    // below.
                     go.transform.localScale = new Vector3(go.transform.localScale.x + 0.1f, go.transform.localScale.y + 0.1f, 1);
                 }
                 else if (i < 8 && i > 3)
@@ -202,8 +202,6 @@ public class StartGame : MonoBehaviour
                         go.transform.GetChild(0).GetComponent<Image>().sprite = PlayerSprite[PlayerSprite.Length - 1];
                 }
             }
-            go.transform.SetParent(Penemy.transform);
-            go.transform.localScale = new Vector3(1, 1, 1);
         }
 
         // A streak of 7 or more consecutive wins gives a 5-second spawn shield.
