@@ -11,6 +11,7 @@ public static class Scenes
 
     public static void Register()
     {
+        EngineHost.FacebookAppId = "facebook-app-placeholder";
         EngineHost.AddScene(0, "Splash", BuildSplash);
         EngineHost.AddScene(2, "MainMenu", BuildMenu);
         EngineHost.AddScene(3, "Game", BuildGame);

@@ -8,11 +8,14 @@ using Xunit;
 /// <summary>Starts the program afresh through the host's scenes and commands.</summary>
 static class Play
 {
-    /// <summary>The splash, with these prefs saved beforehand.</summary>
-    public static void Start(params (string key, int value)[] prefs)
+    public static void Start(params (string key, int value)[] prefs) => Start(true, prefs);
+
+    /// <summary>The splash, online or not, with these prefs saved beforehand.</summary>
+    public static void Start(bool online, params (string key, int value)[] prefs)
     {
         EngineHost.Reset();
         Scenes.Register();
+        EngineHost.Online = online;
         foreach (var (key, value) in prefs)
             PlayerPrefs.SetInt(key, value);
         EngineHost.LoadScene(0);
