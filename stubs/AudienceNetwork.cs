@@ -5,9 +5,9 @@ using System;
 
 namespace AudienceNetwork
 {
-    public enum AdPosition { CUSTOM, TOP, BOTTOM }
+    public enum AdPosition { TOP, BOTTOM }
 
-    public enum AdSize { BANNER_HEIGHT_50, BANNER_HEIGHT_90, RECTANGLE_HEIGHT_250 }
+    public enum AdSize { BANNER_HEIGHT_50 }
 
     public static class AudienceNetworkAds
     {

@@ -79,14 +79,14 @@ namespace UnityEngine
         public static void DeleteAll() => values.Clear();
     }
 
-    public enum KeyCode { Escape, Space, Return }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => EngineHost.keys.Contains(key);
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
