@@ -25,9 +25,10 @@ public static class AppLovin
 
     static void Load(string zoneId, string loadedEvent, string failedEvent)
     {
-        if (AdNetwork.Loads(zoneId))
+        bool loads = AdNetwork.Loads(zoneId);
+        if (loads)
             loaded.Add(zoneId);
-        Send(AdNetwork.Loads(zoneId) ? loadedEvent : failedEvent);
+        Send(loads ? loadedEvent : failedEvent);
     }
 
     static void Show(string zoneId, params string[] events)
