@@ -34,68 +34,67 @@ namespace AudienceNetwork
         public void Dispose() { }
     }
 
-    public sealed class InterstitialAd : IDisposable
+    /// <summary>What the interstitial and the rewarded video share: loading, and showing a loaded ad once.</summary>
+    public abstract class FullScreenAd : IDisposable
     {
         readonly string placementId;
         bool loaded;
+
+        protected FullScreenAd(string placementId) { this.placementId = placementId; }
+
+        public void LoadAd()
+        {
+            loaded = AdNetwork.Loads(placementId);
+            if (loaded)
+                DidLoad();
+            else
+                DidFail(AdNetwork.NoFill);
+        }
+
+        public bool IsValid() => loaded;
+
+        public bool Show()
+        {
+            if (!loaded)
+                return false;
+            loaded = false;
+            Play();
+            return true;
+        }
+
+        public void Dispose() => loaded = false;
+
+        protected abstract void DidLoad();
+        protected abstract void DidFail(string error);
+        protected abstract void Play();
+    }
+
+    public sealed class InterstitialAd : FullScreenAd
+    {
         public Action InterstitialAdDidLoad, InterstitialAdDidClose;
         public Action<string> InterstitialAdDidFailWithError;
 
-        public InterstitialAd(string placementId) { this.placementId = placementId; }
+        public InterstitialAd(string placementId) : base(placementId) { }
 
-        public void LoadAd()
-        {
-            loaded = AdNetwork.Loads(placementId);
-            if (loaded)
-                InterstitialAdDidLoad?.Invoke();
-            else
-                InterstitialAdDidFailWithError?.Invoke(AdNetwork.NoFill);
-        }
-
-        public bool IsValid() => loaded;
-
-        public bool Show()
-        {
-            if (!loaded)
-                return false;
-            loaded = false;
-            InterstitialAdDidClose?.Invoke();
-            return true;
-        }
-
-        public void Dispose() => loaded = false;
+        protected override void DidLoad() => InterstitialAdDidLoad?.Invoke();
+        protected override void DidFail(string error) => InterstitialAdDidFailWithError?.Invoke(error);
+        protected override void Play() => InterstitialAdDidClose?.Invoke();
     }
 
-    public sealed class RewardedVideoAd : IDisposable
+    public sealed class RewardedVideoAd : FullScreenAd
     {
-        readonly string placementId;
-        bool loaded;
         public Action RewardedVideoAdDidLoad, RewardedVideoAdComplete, RewardedVideoAdDidClose;
         public Action<string> RewardedVideoAdDidFailWithError;
 
-        public RewardedVideoAd(string placementId) { this.placementId = placementId; }
+        public RewardedVideoAd(string placementId) : base(placementId) { }
 
-        public void LoadAd()
+        protected override void DidLoad() => RewardedVideoAdDidLoad?.Invoke();
+        protected override void DidFail(string error) => RewardedVideoAdDidFailWithError?.Invoke(error);
+
+        protected override void Play()
         {
-            loaded = AdNetwork.Loads(placementId);
-            if (loaded)
-                RewardedVideoAdDidLoad?.Invoke();
-            else
-                RewardedVideoAdDidFailWithError?.Invoke(AdNetwork.NoFill);
-        }
-
-        public bool IsValid() => loaded;
-
-        public bool Show()
-        {
-            if (!loaded)
-                return false;
-            loaded = false;
             RewardedVideoAdComplete?.Invoke();
             RewardedVideoAdDidClose?.Invoke();
-            return true;
         }
-
-        public void Dispose() => loaded = false;
     }
 }
