@@ -11,6 +11,7 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
+        EngineHost.Mobile = true;
         EngineHost.LoadScene(0);
         string line;
         while (!EngineHost.QuitCalled && (line = Console.ReadLine()) != null)
@@ -19,7 +20,8 @@ public static class Program
 
     /// <summary>
     /// Runs one command: wait S, tap OBJECT METHOD [ARG], key NAME, axis NAME VALUE, net on|off,
-    /// look OBJECT or prefs. A tap or key is seen by the frame that follows it. Returns what it prints.
+    /// look OBJECT, prefs, type OBJECT TEXT, click LABEL or remote KEY VALUE. A tap, key or click is
+    /// seen by the frame that follows it. Returns what it prints.
     /// </summary>
     public static string Run(string line)
     {
@@ -32,10 +34,10 @@ public static class Program
                 EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
                 return "";
             case "tap":
-                GameObject target = GameObject.Find(words[1]);
-                if (target == null)
-                    return "no active object " + words[1] + "\n";
-                target.SendMessage(words[2], words.Length > 3 ? GameObject.Find(words[3]) : null);
+                GameObject target = GameObject.Find(words[1]), arg = words.Length > 3 ? GameObject.Find(words[3]) : null;
+                if (target == null || (words.Length > 3 && arg == null))
+                    return "no active object " + (target == null ? words[1] : words[3]) + "\n";
+                target.SendMessage(words[2], arg);
                 EngineHost.Frame();
                 return "";
             case "key":
@@ -50,13 +52,32 @@ public static class Program
                 return "";
             case "look":
                 GameObject found = EngineHost.FindAny(words[1]);
-                return found == null ? "no object " + words[1] + "\n" : Look(found, (found.activeInHierarchy ? "active" : "inactive") + " " + found.name + "\n");
+                return found == null ? "no object " + words[1] + "\n" : Look(found, (found.activeInHierarchy ? "active" : "inactive") + " " + found.name + Place(found.transform) + "\n");
             case "prefs":
                 return string.Concat(EngineHost.Prefs.OrderBy(p => p.Key).Select(p => p.Key + " = " + p.Value + "\n"));
+            case "type":
+                Text field = GameObject.Find(words[1])?.GetComponent<Text>();
+                if (field == null)
+                    return "no active text " + words[1] + "\n";
+                field.text = Rest(line, 2);
+                return "";
+            case "click":
+                EngineHost.Click(Rest(line, 1));
+                EngineHost.Frame();
+                return "";
+            case "remote":
+                EngineHost.SetRemote(words[1], bool.TryParse(words[2], out bool flag) ? flag : int.Parse(words[2], CultureInfo.InvariantCulture));
+                return "";
             default:
                 return "unknown command: " + line + "\n";
         }
     }
+
+    /// <summary>The line after its first n words.</summary>
+    static string Rest(string line, int n) => line.Split(' ', n + 1, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(n) ?? "";
+
+    static string Place(Transform t) => string.Format(CultureInfo.InvariantCulture, " ({0:0.###}, {1:0.###}) rotation {2:0.#} scale {3:0.###}",
+        t.position.x, t.position.y, t.rotation.eulerAngles.z, t.localScale.x);
 
     static string Look(GameObject go, string shown)
     {

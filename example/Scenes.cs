@@ -156,7 +156,7 @@ public static class Scenes
         game.CoinsAnim = Coins(canvas);
         game.AchievementBar = Bar(canvas);
         Make<AudioSource>("Music");
-        Make<Camera>("MainCamera").gameObject.tag = "MainCamera";
+        Make<Camera>("MainCamera", game.MyPlayer).gameObject.tag = "MainCamera";
         Parallaxing parallax = Make<Parallaxing>("Backgrounds");
         parallax.backgrounds = new[] { At("Stars", 0, 0, parallax.gameObject, -1).transform, At("Nebula", 0, 0, parallax.gameObject, -2).transform };
         Rotate360 spinner = Make<Rotate360>("Spinner", canvas);

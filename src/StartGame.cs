@@ -586,6 +586,7 @@ public class StartGame : MonoBehaviour
     public void onpauseClick()
     {
         pausePopUp.SetActive(true);
+        GameManager.Instance.isStop = true;
     }
     public void onResumeClick()
     {

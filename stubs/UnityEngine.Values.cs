@@ -27,6 +27,8 @@ namespace UnityEngine
     {
         internal Vector3 euler;
 
+        public Vector3 eulerAngles => euler;
+
         public static Quaternion identity => default;
         public static Quaternion Euler(float x, float y, float z) => Euler(new Vector3(x, y, z));
         internal static Quaternion Euler(Vector3 euler) => new Quaternion { euler = euler };

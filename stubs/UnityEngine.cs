@@ -105,7 +105,17 @@ namespace UnityEngine
                 Debug.Log("SendMessage " + methodName + " has no receiver!");
         }
 
-        public static GameObject Find(string name) => EngineHost.Objects(true).FirstOrDefault(go => go.name == name);
+        /// <summary>The first active object of this name, or of this path: "A/B" is a B under an A, "/A" a root A.</summary>
+        public static GameObject Find(string name) => EngineHost.Objects(true).FirstOrDefault(go => go.Named(name));
+
+        internal bool Named(string path)
+        {
+            int slash = path.LastIndexOf('/');
+            if (name != path.Substring(slash + 1))
+                return false;
+            Transform up = transform.parent;
+            return slash < 0 || (slash == 0 ? up == null : up != null && up.gameObject.Named(path.Substring(0, slash)));
+        }
 
         public static GameObject FindGameObjectWithTag(string tag) => EngineHost.Objects(true).FirstOrDefault(go => go.tag == tag);
 

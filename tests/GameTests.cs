@@ -197,11 +197,12 @@ public class GameTests
     public void PauseResumeHomeAndContinue()
     {
         StartGame game = Game(false, PackTaken);
-        Do("tap Canvas onpauseClick");
+        Do("tap Canvas HideLoading", "tap Canvas onpauseClick", "wait 2");
         Assert.True(game.pausePopUp.activeSelf);
-        GameManager.Instance.isStop = true;
-        Do("tap Canvas onResumeClick");
+        Assert.Equal("1:00", Text("Clock"));
+        Do("tap Canvas onResumeClick", "wait 2");
         Assert.False(game.pausePopUp.activeSelf || GameManager.Instance.isStop);
+        Assert.Equal("0:58", Text("Clock"));
         GameManager.Instance.PlayerScore = 12;
         Do("tap Canvas onContinueClick");
         Assert.Equal("+12", Text("CoinsAmount"));
@@ -242,8 +243,8 @@ public class GameTests
     public void CameraMoveShiftsTheBackgroundsByTheirDepth()
     {
         Game(false, PackTaken);
-        Camera.main.transform.position = new Vector3(1, 0, 0);
-        EngineHost.Frame();
+        Do("axis Horizontal 50", "wait 0.02");
+        Assert.Equal(1, Camera.main.transform.position.x, 4);
         Assert.Equal(-0.02f, EngineHost.FindAny("Stars").transform.position.x, 4);
         Assert.Equal(-0.04f, EngineHost.FindAny("Nebula").transform.position.x, 4);
     }
