@@ -118,7 +118,7 @@ public static class Scenes
         game.Enemy = rival;
         game.Penemy = Make("Enemies", canvas);
         game.MyPlayer = Body("Player", canvas);
-        game.MyPlayer.AddComponent<Move>();
+        game.MyPlayer.AddComponent<Move>().Speed = 1;
         game.MyPlayer.transform.GetChild(0).gameObject.AddComponent<StarCollision>();
         game.Timer = Make("Timer", canvas, false);
         Make<Timer>("Clock", game.Timer).gameObject.AddComponent<Text>();

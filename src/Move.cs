@@ -23,8 +23,8 @@ public class Move : MonoBehaviour {
 
         float move = ControlFreak2.CF2Input.GetAxis("Horizontal");
         float move2 = ControlFreak2.CF2Input.GetAxis("Vertical");
-        move = move * Time.deltaTime;
-        move2 = move2 * Time.deltaTime;
+        move = move * Speed * Time.deltaTime;
+        move2 = move2 * Speed * Time.deltaTime;
 
         if (transform.position.x > xMin && transform.position.x < Xmax && transform.position.y > Ymin && transform.position.y < Ymax)
         {

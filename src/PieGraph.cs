@@ -22,7 +22,7 @@ public class PieGraph : MonoBehaviour
 	
 	public void MakeGraph()
 	{	
-		// If all scores are 0, each fill is 0/0, which is NaN.
+		// If all scores are 0, every wedge is left empty.
 		float totalScore = 0f;
 		// Increment the total score value by adding all the scores together.
 		for(int i = 0; i < scores.Length; i++)
@@ -36,7 +36,7 @@ public class PieGraph : MonoBehaviour
 		for(int i = 0; i < gameObject.transform.childCount - 1; i++)
 		{		
 			// Set the size (fill amount) of the graph wedge to the percentage of the total claimed by its score.
-			gameObject.transform.GetChild(i).GetComponent<Image>().fillAmount = scores[i] / totalScore;
+			gameObject.transform.GetChild(i).GetComponent<Image>().fillAmount = totalScore > 0 ? scores[i] / totalScore : 0;
 			
 			// Set the rotation of the current wedge to start at the location where the last ended.
 			gameObject.transform.GetChild(i).GetComponent<Image>().transform.rotation = Quaternion.Euler(0, 0, lastWedgeFillAmount);

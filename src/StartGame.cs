@@ -219,7 +219,8 @@ public class StartGame : MonoBehaviour
     /// </summary>
     public void HideLoading()
     {
-        GameManager.Instance.isStop = false;
+        // Behind the end popup the round stays stopped.
+        GameManager.Instance.isStop = EndPopUp.activeSelf;
         Loading.SetActive(false);
         Timer.transform.GetChild(0).GetComponent<Timer>().StartTimer();
     }

@@ -116,6 +116,8 @@ public class GameTests
         Do("net off");
         game.DestroyObj(game.MyPlayer);
         Assert.True(game.EndPopUp.activeSelf && Child(game.EndPopUp, 6).activeSelf && !Child(game.EndPopUp, 4).activeSelf);
+        EngineHost.Run(1.1f);
+        Assert.True(GameManager.Instance.isStop && !game.Loading.activeSelf);
     }
 
     [Fact]
@@ -218,9 +220,11 @@ public class GameTests
     public void PieGraphFillsAndTurnsTheWedgesByTheScores()
     {
         StartGame game = Game(true, PackTaken);
+        Image[] wedges = Enumerable.Range(0, 3).Select(i => Child(game.PieChart, i).GetComponent<Image>()).ToArray();
+        Assert.Equal(new[] { 0f, 0f, 0f }, wedges.Select(w => w.fillAmount));
+        Assert.Equal(Quaternion.identity, wedges[2].transform.rotation);
         (GameManager.Instance.PlayerScore, GameManager.Instance.Team1Score, GameManager.Instance.Team2Score) = (1, 1, 2);
         EngineHost.Frame();
-        Image[] wedges = Enumerable.Range(0, 3).Select(i => Child(game.PieChart, i).GetComponent<Image>()).ToArray();
         Assert.Equal(new[] { 0.25f, 0.25f, 0.5f }, wedges.Select(w => w.fillAmount));
         Assert.Equal(Quaternion.Euler(0, 0, -90), wedges[1].transform.rotation);
         Assert.Equal(Quaternion.Euler(0, 0, -180), wedges[2].transform.rotation);
