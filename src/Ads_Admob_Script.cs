@@ -318,8 +318,6 @@ public class Ads_Admob_Script : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
         if (DMAD.Instance.isLog)
             DMAD.Instance.AM_Status.text = "HandleRewardBasedVideoRewarded";
         DMAD.Instance.giveRewardToUser();

@@ -31,8 +31,6 @@ namespace GoogleMobileAds.Api
 
     public sealed class Reward : EventArgs
     {
-        public string Type;
-        public double Amount;
     }
 
     public static class MobileAds
@@ -116,7 +114,7 @@ namespace GoogleMobileAds.Api
         protected override void Play()
         {
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }
