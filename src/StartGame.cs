@@ -143,7 +143,7 @@ public class StartGame : MonoBehaviour
         {
             float xPos = Random.Range(Bounds[0].transform.position.x, Bounds[1].transform.position.x);
             float yPos = Random.Range(Bounds[2].transform.position.y, Bounds[3].transform.position.y);
-            GameObject go = Instantiate(Enemy, new Vector3(xPos, yPos, 0), Quaternion.identity) as GameObject;
+            GameObject go = Instantiate(Enemy, new Vector3(xPos, yPos, 0), Quaternion.identity);
             go.name = "Enemy";
             go.transform.SetParent(Penemy.transform);
             go.transform.localScale = new Vector3(1, 1, 1);
